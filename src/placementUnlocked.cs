@@ -1,13 +1,9 @@
 using BepInEx;
-using BepInEx.Configuration;
 using HarmonyLib;
 using System;
 using System.Reflection;
 using UnityEngine;
 using System.Reflection.Emit;
-using BepInEx.Bootstrap;
-using System.ComponentModel;
-using UnityEngine.Rendering;
 
 namespace PlacementUnlocked
 {
@@ -34,7 +30,7 @@ namespace PlacementUnlocked
             {
             // Applies every [HarmonyPatch] class in this assembly, which here means the Fireplace,
             // Smelter and Windmill patches.
-            Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly());
+            new Harmony(PluginGUID).PatchAll(Assembly.GetExecutingAssembly());
             }
 
         /// <summary>
