@@ -11,7 +11,7 @@ public class Piece : MonoBehaviour
 
 public class WearNTear : MonoBehaviour
 {
-    public enum MaterialType { Wood, Stone, Iron }
+    public enum MaterialType { Wood, Stone }
 
     public MaterialType m_materialType;
 }
