@@ -34,7 +34,7 @@ namespace PlacementUnlocked
                 new CodeInstruction(OpCodes.Ldarg_0),
                 new CodeInstruction(OpCodes.Call, PlacementUnlocked.getComponentWearNTear),
                 new CodeInstruction(OpCodes.Ldc_I4_0),
-                new CodeInstruction(OpCodes.Stfld, PlacementUnlocked.materialType)
+                new CodeInstruction(OpCodes.Stfld, PlacementUnlocked.materialTypeField)
             };
             codes.InsertRange(0, unlock);
             return codes.AsEnumerable();

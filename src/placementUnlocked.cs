@@ -20,7 +20,7 @@ namespace PlacementUnlocked
         public static FieldInfo notOnFloorField;
         public static FieldInfo groundOnlyField;
         public static FieldInfo notOnWoodField;
-        public static FieldInfo materialType;
+        public static FieldInfo materialTypeField;
 
 
 
@@ -47,7 +47,7 @@ namespace PlacementUnlocked
             notOnFloorField = typeof(Piece).GetField(nameof(Piece.m_notOnFloor));
             groundOnlyField = typeof(Piece).GetField(nameof(Piece.m_groundOnly));
             notOnWoodField = typeof(Piece).GetField(nameof(Piece.m_notOnWood));
-            materialType = typeof(WearNTear).GetField(nameof(WearNTear.m_materialType));
+            materialTypeField = typeof(WearNTear).GetField(nameof(WearNTear.m_materialType));
             }
         }
     }
