@@ -1,6 +1,5 @@
 using HarmonyLib;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection.Emit;
 
 namespace PlacementUnlocked
@@ -36,7 +35,7 @@ namespace PlacementUnlocked
                 new CodeInstruction(OpCodes.Stfld, PlacementUnlocked.materialTypeField)
             };
             codes.InsertRange(0, unlock);
-            return codes.AsEnumerable();
+            return codes;
         }
     }
 }
