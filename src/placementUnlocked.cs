@@ -41,7 +41,7 @@ namespace PlacementUnlocked
             {
             // An empty Type array picks the parameterless generic GetComponent<T>(), which is then
             // closed over Piece and WearNTear.
-            getComponentMethodInfo = typeof(Component).GetMethod("GetComponent", new Type[0] { });
+            getComponentMethodInfo = typeof(Component).GetMethod("GetComponent", Type.EmptyTypes);
             getComponentPiece = getComponentMethodInfo.MakeGenericMethod(typeof(Piece));
             getComponentWearNTear = getComponentMethodInfo.MakeGenericMethod(typeof(WearNTear));
             notOnFloorField = typeof(Piece).GetField(nameof(Piece.m_notOnFloor));
